@@ -91,6 +91,8 @@ namespace CodeCapture
             _codeColors.RemoveAll(x => "Transparent" == x.Name);
 
             _contextMenu = this.Resources["popupCmb"] as ContextMenu;
+            _contextMenu.Placement = PlacementMode.Custom;
+            _contextMenu.CustomPopupPlacementCallback = placePopup;
         }
 
         private void ColorBox_Loaded(object sender, RoutedEventArgs e)
@@ -448,6 +450,45 @@ namespace CodeCapture
                 source.Save(ms, ImageFormat.Png);
                 ms.Seek(0, SeekOrigin.Begin);
                 s_imageBack = BitmapFrame.Create(ms, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+            }
+        }
+
+        private BitmapSource BarcodeRead(string filepath, out string info, out string data)
+        {
+            using (Bitmap bmp = ToBitmap(filepath))
+            {
+                info = "ERROR";
+                if (null == bmp)
+                {
+                    data = Properties.Resources.E_ImgEmpty;
+                    return null;
+                }
+
+                Result result = new BarcodeReader().Decode(bmp);
+                if (null == result)
+                {
+                    data = Properties.Resources.E_DataEmpty;
+                    return null;
+                }
+
+                Backup(bmp);
+
+                // 見つかったコードの位置を囲む
+                ResultPoint[] points = result.ResultPoints;
+                if (0 < points.Length)
+                {
+                    float margin = Math.Max(4f, Math.Min(bmp.Width, bmp.Height) / 40f);
+                    float left = points.Min(p => p.X) - margin, top = points.Min(p => p.Y) - margin;
+                    using (var pen = new System.Drawing.Pen(System.Drawing.Color.Red, margin / 2))
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.DrawRectangle(pen, left, top, points.Max(p => p.X) + margin - left, points.Max(p => p.Y) + margin - top);
+                    }
+                }
+
+                info = result.BarcodeFormat.ToString();
+                data = result.Text;
+                return (BitmapSource)ImageConv.ToImageSource(bmp);
             }
         }
 
