@@ -21,7 +21,7 @@ namespace ControlLibrary
 			var	link = new Hyperlink(new Run(info.VectorUrl)) { NavigateUri = new Uri(info.VectorUrl) };
 			link.RequestNavigate += (s, e) => Process.Start(e.Uri.AbsoluteUri);
 
-			var	ok = new Button { Content = "OK", MinWidth = 72, IsDefault = true, IsCancel = true, HorizontalAlignment = HorizontalAlignment.Right };
+			var	ok = new Button { Content = "OK", MinWidth = 72, IsDefault = true, IsCancel = true, Margin = new Thickness(0, 12, 0, 0), HorizontalAlignment = HorizontalAlignment.Right };
 			ok.Click += (s, e) => Close();
 
 			var	text = new StackPanel { Margin = new Thickness(12, 0, 0, 0) };
