@@ -542,6 +542,7 @@ namespace CodeCapture
                 else   // 文字色変更
                     ChangeColor(ms, bitmap, System.Drawing.Color.Black, color);
 
+                ms.Seek(0, SeekOrigin.Begin);
                 Captured = BitmapFrame.Create(ms, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
                 Title = "QR_CODE";
             }

@@ -40,7 +40,7 @@ namespace CodeCapture
 				var right = e.EventArgs.GetPosition(LayoutRoot).X * dpi.DpiScaleX;
 				var bottom = e.EventArgs.GetPosition(LayoutRoot).Y * dpi.DpiScaleY;
 				
-				MainWindow.Captured = CaptureScreen(Rect.Offset(BoundsRect(x, y, right, bottom),Left,Top));
+				MainWindow.Captured = CaptureScreen(Rect.Offset(BoundsRect(x, y, right, bottom),Left * dpi.DpiScaleX,Top * dpi.DpiScaleY));
 
 				Cursor = Cursors.Arrow;
 				Close();
