@@ -79,7 +79,7 @@ namespace CodeCapture
 		//	表示
 		var	dlg = new ControlLibrary.AboutDialog(VerInfo);
 
-		dlg.Show3( hwnd, null );
+		dlg.ShowDialog( hwnd, null );
 	}
 	}
 }

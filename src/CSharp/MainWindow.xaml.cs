@@ -204,13 +204,13 @@ namespace CodeCapture
             mi.IsCheckable = true;
             mi.IsChecked = Topmost;
             
-            var misun = SystemMenu.Items[4] as MenuItem;
-            misun.IsCheckable = true;
-            misun.IsChecked = Settings.Default.Board;
+            var mi_board = SystemMenu.Items[4] as MenuItem;
+            mi_board.IsCheckable = true;
+            mi_board.IsChecked = Settings.Default.Board;
 
-            var mi_ver = SystemMenu.Items[5] as MenuItem;
-            mi_ver.IsCheckable = true;
-            mi_ver.IsChecked = Making;
+            var mi_making = SystemMenu.Items[5] as MenuItem;
+            mi_making.IsCheckable = true;
+            mi_making.IsChecked = Making;
 
             SystemMenu.IsOpen = true;
         }
@@ -557,12 +557,12 @@ namespace CodeCapture
             map[0].OldColor = oldColor;
             map[0].NewColor = newColor;
 
-            ImageAttributes factory = new ImageAttributes();
-            factory.SetRemapTable(map);
+            ImageAttributes attributes = new ImageAttributes();
+            attributes.SetRemapTable(map);
             using (var conved = new Bitmap(bmp.Width, bmp.Height))
             using (Graphics g = Graphics.FromImage(conved))
             {
-                g.DrawImage(bmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, factory);
+                g.DrawImage(bmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
                 conved.Save(ms, ImageFormat.Bmp);
             }
         }

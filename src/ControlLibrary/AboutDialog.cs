@@ -42,7 +42,7 @@ namespace ControlLibrary
 		/// <summary>
 		/// owner (null ならハンドル hwnd のウィンドウ)の上にモーダルで表示する
 		/// </summary>
-		public bool? Show3(nint hwnd, Window? owner)
+		public bool? ShowDialog(nint hwnd, Window? owner)
 		{
 			if (null != owner)
 				Owner = owner;
