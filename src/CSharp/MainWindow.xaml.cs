@@ -60,8 +60,8 @@ namespace CodeCapture
                 if (!Win32API.SetWindowPosition(Settings.Default.MainWindow, this))
                 {
                     Rect rect = Win32API.GetPrimaryScreen();
-                    int iLeft = (int)((rect.Left + (rect.Width - this.ActualWidth * scale) / 2.0));
-                    int iTop = (int)((rect.Top + (rect.Height - this.ActualHeight * scale) / 2.0));
+                    int iLeft = (int)(rect.Left + (rect.Width - this.ActualWidth * scale) / 2.0);
+                    int iTop = (int)(rect.Top + (rect.Height - this.ActualHeight * scale) / 2.0);
                     Win32API.SetWindowPos(Handle, 0, iLeft, iTop, 0, 0, 0x0015);    // SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE
                 }
             };
@@ -146,7 +146,7 @@ namespace CodeCapture
         private void TopMost_Click(object sender, RoutedEventArgs e)
         {
             MenuItem mi = sender as MenuItem;
-            Topmost = (bool)mi.IsChecked;
+            Topmost = mi.IsChecked;
             Settings.Default.TopMost = Topmost;
         }
 
@@ -439,7 +439,7 @@ namespace CodeCapture
             // キャプチャーから
             if (null == Captured) return null;
 
-            return ImageConv.ToBitmap((BitmapSource)Captured, System.Drawing.Imaging.PixelFormat.Format32bppRgb); 
+            return ImageConv.ToBitmap(Captured, System.Drawing.Imaging.PixelFormat.Format32bppRgb); 
         }
 
         private static BitmapSource s_imageBack = null;

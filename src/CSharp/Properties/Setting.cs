@@ -27,7 +27,7 @@ namespace CodeCapture.Properties
         {
             var settings = new XmlWriterSettings();
             settings.Indent = true;
-            settings.IndentChars = ("    ");
+            settings.IndentChars = "    ";
 
             string filepath = Path.Combine(App.WorkPath, _strFileName);
             try
